@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 namespace GeneXus.Programs {
-	public class example
+	public class facturaelectronica_example
 	{
 		public static void Main( string[] args )
 		{
