@@ -20,8 +20,8 @@ namespace GeneXus.Programs {
 			Environment.SetEnvironmentVariable("GX_CONNECTION", "Data Source=" + file);
 			using SqliteConnection connection = new SqliteConnection("Data Source=" + file);
 			connection.Open( );
-			new SqliteCommand(File.ReadAllText("FacturaElectronica.sql") + "INSERT INTO FacturaElectronica (EmpresaId, FEFechaAlta, FECabId, FEIDDocSerie, FETOTMntTotal, FEIDDocFchEmis, FEIDDocFchVenc, FEPDFName) VALUES "
-				+ "(1, '2026-01-15 00:00:00', 7, 'A', 10, '2026-01-15 00:00:00', NULL, 'a.pdf'), (1, '2026-01-15 00:00:00', 8, 'B', 1234.56, NULL, '2026-02-15 00:00:00', 'b.pdf')", connection).ExecuteNonQuery( );
+			new SqliteCommand(File.ReadAllText("FacturaElectronica.sql") + "INSERT INTO FacturaElectronica (EmpresaId, FEFechaAlta, FECabId, FEIDDocSerie, FETOTMntTotal, FEIDDocFchEmis, FEIDDocFchVenc, FEPDFName, FEQRImageName, FEQRImageType) VALUES "
+				+ "(1, '2026-01-15 00:00:00', 7, 'A', 10, '2026-01-15 00:00:00', NULL, 'a.pdf', NULL, NULL), (1, '2026-01-15 00:00:00', 8, 'B', 1234.56, NULL, '2026-02-15 00:00:00', 'b.pdf', 'qr.png', 'png')", connection).ExecuteNonQuery( );
 		}
 
 		static facturaelectronica_bc_scan key( long cabId )
@@ -51,6 +51,8 @@ namespace GeneXus.Programs {
 			Assert.Equal(true, flag(fe, "n7FEIDDocFchEmis"));
 			Assert.Equal(false, flag(fe, "n13FEIDDocFchVenc"));
 			Assert.Equal("b.pdf", fe.A420FEPDF_Filename);
+			Assert.Equal("png", fe.A314FEQRImage_Filetype);
+			Assert.Equal("qr.png", fe.A314FEQRImage_Filename);
 			Assert.Equal(0, key(9).RcdFound73);
 		}
 
